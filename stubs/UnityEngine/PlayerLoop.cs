@@ -167,8 +167,7 @@ namespace UnityEngine
         {
             if (!obj) return;
             obj.destroyed = true;
-            var component = obj as Component;
-            if (component != null)
+            if (obj is Component component)
             {
                 component.gameObject.components.Remove(component);
                 return;
