@@ -44,6 +44,7 @@ public class GameMain : MonoBehaviour {
     public Text tapPowTimeText;
     private bool tapPowFlg;
     private float tapPowUpTimeCount;
+    private Vector3 defaultPosition;
 
     public GameObject gameClear;
     public GameObject gameClear_2;
@@ -84,6 +85,7 @@ public class GameMain : MonoBehaviour {
         // Unity ignores targetFrameRate while vSync is on, so vSync is turned off first.
         QualitySettings.vSyncCount = 0;
         Application.targetFrameRate = 25;
+        defaultPosition = mainObj.transform.localPosition;
     }
 
     // Use this for initialization
@@ -280,6 +282,15 @@ public class GameMain : MonoBehaviour {
 		hash.Add("oncompletetarget", this.gameObject);
 		iTween.ShakePosition (mainObj, hash);
 	}
+
+    /// <summary>
+    /// Puts mainObj back where it stood in the scene. A shake started during another one ends at
+    /// the shaken place where it started.
+    /// </summary>
+    private void SetDefaultPosition()
+    {
+        mainObj.transform.localPosition = defaultPosition;
+    }
 
     public void TapPowUp()
     {

@@ -143,6 +143,11 @@ public class StoryManager : MonoBehaviour
 		storyMessage [20].color = new Color (1, 1, 1, value);
 	}
 
+	void FedeStoryMassage_22 (float value)
+	{
+		storyMessage [21].color = new Color (1, 1, 1, value);
+	}
+
 	void FedeShadow (float value)
 	{
 		shadow.color = new Color (1, 1, 1, value);

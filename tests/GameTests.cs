@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -53,6 +54,7 @@ public class GameTests
         Assert.NotEqual("mainObj at (0.0, 100.0, 0.0)", Line("mainObj"));
         Do("wait 1");
         Assert.Null(Line("iceEffect(Clone)"));
+        Assert.Equal("mainObj at (0.0, 100.0, 0.0)", Line("mainObj"));
 
         Do("click mainBtn 3997");
         Assert.Null(Line("ice1"));
@@ -151,6 +153,12 @@ public class GameTests
         Assert.Null(Line("text"));
         Assert.Null(Line("Button"));
         Assert.Equal("story [story7]", Line("story"));
+
+        // The ending's last line comes in full and fades again before the ending is over.
+        var lastLine = new List<string>();
+        for (string line; (line = Line("message22")) != null; Do("wait 0.5")) lastLine.Add(line);
+        Assert.Contains("message22 [message22]", lastLine);
+        Assert.Equal("message22 [message22] alpha 0.00", lastLine.Last());
 
         Do("click clearBtn");
         Assert.NotNull(Line("gameClearPopup(Clone)"));
