@@ -73,7 +73,7 @@ namespace UnityEngine
             }
             frameCount++;
             time += Time.deltaTime;
-            var behaviours = Behaviours().ToList();
+            var behaviours = Behaviours(SceneObjects()).ToList();
             foreach (var b in behaviours.Where(b => !b.started))
             {
                 if (!Running(b) || !b.enabled) continue;
@@ -99,12 +99,12 @@ namespace UnityEngine
         /// <summary>The app goes to the background (true) or comes back (false).</summary>
         public static void Pause(bool paused)
         {
-            foreach (var b in Behaviours().ToList()) Send(b, "OnApplicationPause", paused);
+            foreach (var b in Behaviours(SceneObjects()).ToList()) Send(b, "OnApplicationPause", paused);
         }
 
         public static void Quit()
         {
-            foreach (var b in Behaviours().ToList()) Send(b, "OnApplicationQuit", null);
+            foreach (var b in Behaviours(SceneObjects()).ToList()) Send(b, "OnApplicationQuit", null);
             PlayerPrefs.Save();
         }
 
@@ -120,9 +120,9 @@ namespace UnityEngine
             return new[] { go }.Concat(go.transform.children.ToList().SelectMany(child => Tree(child.gameObject)));
         }
 
-        static IEnumerable<MonoBehaviour> Behaviours()
+        static IEnumerable<MonoBehaviour> Behaviours(IEnumerable<GameObject> objects)
         {
-            return SceneObjects().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>());
+            return objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>());
         }
 
         /// <summary>Awake, once, for each behaviour of an active object in the scene.</summary>
@@ -131,7 +131,7 @@ namespace UnityEngine
             var root = go;
             while (!(root.transform.parent is null)) root = root.transform.parent.gameObject;
             if (!roots.Contains(root)) return;
-            foreach (var b in Tree(go).Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList())
+            foreach (var b in Behaviours(Tree(go)).ToList())
             {
                 if (b.awoken) continue;
                 b.awoken = true;
