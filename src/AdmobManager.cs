@@ -63,6 +63,7 @@ public class AdmobManager: MonoBehaviour
 	/// admobのインタースティシャルを閉じた時の処理をこのクラスで実装
 	/// </summary>
 	public void HandleInterstitialClosed(object sender, System.EventArgs args){
+		interstitial.Destroy ();
 		//再度リクエスト 
 		RequestInterstitial();
 	}

@@ -17,6 +17,7 @@ public class DamegeEffect : MonoBehaviour {
 		for (int i = 0; i < effects.Length; i++) {
 			
 			effect.sprite = effects[i];
+			yield return null;
 		}
 
 		// After the sprites are set, the effect stays for 0.3 seconds, then removes itself.

@@ -88,6 +88,7 @@ public class MenuManager : MonoBehaviour {
             }
             path = Application.persistentDataPath + "/banner.jpg";
             File.WriteAllBytes(path, www.bytes);
+            www.Dispose();
         }
 
         tweetText += "真実＜ほんとう＞の私を解放できるのは…貴方だけ。\n";

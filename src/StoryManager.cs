@@ -170,6 +170,8 @@ public class StoryManager : MonoBehaviour
 
 		if (PlayerPrefs.GetInt (Constants.SAVE_CLEAR_FLAG, 0) == 0) {
 			gameProgress = storyNum;
+		} else {
+			gameProgress = Constants.BROKEN_PART_TAP_NUM.Length;
 		}
 
 		if (gameProgress != 0) {

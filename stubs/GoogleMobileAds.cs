@@ -56,5 +56,11 @@ namespace GoogleMobileAds.Api
             loaded = false;
             if (AdClosed != null) AdClosed(this, EventArgs.Empty);
         }
+
+        public void Destroy()
+        {
+            loaded = false;
+            Debug.Log("AdMob interstitial " + adUnitId + " destroyed");
+        }
     }
 }

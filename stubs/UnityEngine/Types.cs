@@ -46,7 +46,7 @@ namespace UnityEngine
     }
 
     /// <summary>Reads file:// URLs; anything else gives no bytes, as there is no network here.</summary>
-    public class WWW
+    public class WWW : System.IDisposable
     {
         public WWW(string url)
         {
@@ -56,6 +56,8 @@ namespace UnityEngine
 
         public bool isDone { get { return true; } }
         public byte[] bytes { get; private set; }
+
+        public void Dispose() { bytes = null; }
     }
 }
 
