@@ -26,7 +26,6 @@ public class MenuManager : MonoBehaviour {
     // Use this for initialization
 	void Start () {
         // A missing key counts as sound on. Sprite 0 shows on, sprite 1 shows off.
-        int flg = PlayerPrefs.GetInt(Constants.BGM_FLG_NAME, 1);
         if (PlayerPrefs.GetInt(Constants.BGM_FLG_NAME, 1) == 1)
         {
             soundBtn.sprite = soundImg[0];
@@ -37,8 +36,8 @@ public class MenuManager : MonoBehaviour {
         }
 
         // Download stays locked until GameAgain has set the clear flag.
-        int flg_2 = PlayerPrefs.GetInt(Constants.SAVE_CLEAR_FLAG, 0);
-        if (flg_2 == 0)
+        int clearFlg = PlayerPrefs.GetInt(Constants.SAVE_CLEAR_FLAG, 0);
+        if (clearFlg == 0)
         {
             downloadBtn.GetComponent<Image>().sprite = downloadImg[0];
             downloadBtn.GetComponent<Button>().enabled = false;
@@ -117,7 +116,6 @@ public class MenuManager : MonoBehaviour {
     /// </summary>
     public void SoundBtn()
     {
-        var flag = PlayerPrefs.GetInt(Constants.BGM_FLG_NAME, 1);
         if (PlayerPrefs.GetInt(Constants.BGM_FLG_NAME, 1) == 1)
         {
             PlayerPrefs.SetInt(Constants.BGM_FLG_NAME, 0);
