@@ -18,7 +18,7 @@ public class GameMain : MonoBehaviour {
     private int messageNum;
     private int tapPowUpNum;
     private int messageCount;
-    private float dispTapPowTime = 15f;
+    private float dispTapPowTime = Constants.TAP_POW_UP_TIME;
 
 	public GameObject mainObj;
     public GameObject[] ice;
@@ -112,7 +112,7 @@ public class GameMain : MonoBehaviour {
     // Update is called once per frame
 	void Update () {
         // During a boost, the elapsed time counts up to TAP_POW_UP_TIME while the display counts
-        // down from 15 and stops at 0. tapPow is pinned to 2 every frame and reset to 1
+        // down from it and stops at 0. tapPow is pinned to 2 every frame and reset to 1
         // afterwards, so any other change to tapPow lasts one frame at most.
         if (tapPowFlg)
         {
@@ -134,8 +134,8 @@ public class GameMain : MonoBehaviour {
                 tapPowFlg = false;
                 tapPowUpTimeCount = 0;
                 tapPow = 1;
-                // Reset so the next boost displays from 15 again.
-                dispTapPowTime = 15f;
+                // Reset so the next boost displays from TAP_POW_UP_TIME again.
+                dispTapPowTime = Constants.TAP_POW_UP_TIME;
             }
         }
 
@@ -257,7 +257,7 @@ public class GameMain : MonoBehaviour {
 
     private void ShowMessage(string messageText)
     {
-        GameObject messageWindow = (GameObject)Instantiate(messagePref);
+        GameObject messageWindow = Instantiate(messagePref);
         messageWindow.transform.SetParent(messagePlace, true);
         messageWindow.GetComponent<MessageController>().SetMessage(messageText);
     }
