@@ -32,7 +32,7 @@ public class Constants {
 	public static string FIRST_START_FLAG = "FIRST_START_FLAG";
 
 	//メッセージ切り替え回数
-	public static int MESSAGE_CHNAGE_NUM = 300;
+	public static int MESSAGE_CHANGE_NUM = 300;
 
 	//メッセージのランダム基数
 	public static int MESSAGE_RANDOM_BASE = 5;

@@ -241,9 +241,9 @@ public class GameMain : MonoBehaviour {
             }
         }
         // The check uses > and the counter restarts at 0, so a message appears every
-        // MESSAGE_CHNAGE_NUM + 1 taps. Example: 10 gives every 11th tap.
+        // MESSAGE_CHANGE_NUM + 1 taps. Example: 10 gives every 11th tap.
         messageCount++;
-        if (messageCount > Constants.MESSAGE_CHNAGE_NUM)
+        if (messageCount > Constants.MESSAGE_CHANGE_NUM)
         {
             messageCount = 0;
             // The int maximum is exclusive, so each piece gets its own block. Example: base 5,
