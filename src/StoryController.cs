@@ -7,7 +7,7 @@ public class StoryController : MonoBehaviour
 
 	private int recollectionCount = 0;
 	private int gameProgress = 0;
-	private int storyZero = 0;
+	private int currentStory = 0;
 
 
 	void Start ()
@@ -50,7 +50,7 @@ public class StoryController : MonoBehaviour
 
 	public void CreateStoryPref (int storyNum)
 	{
-		storyZero = storyNum;
+		currentStory = storyNum;
 		GameObject story = Instantiate (storyPrefs [storyNum]);
 		story.transform.SetParent (gameObject.transform, false);
 		story.name = "story";
@@ -59,7 +59,7 @@ public class StoryController : MonoBehaviour
 
 	public void DestoryObject ()
 	{
-		if (storyZero != 0) {
+		if (currentStory != 0) {
 			if (GameObject.Find ("AdfurikunManager")) {
 				GameObject.Find ("AdfurikunManager").GetComponent<AdfurikunManager> ().ShowAdfurikunInters (0);
 			}

@@ -483,12 +483,12 @@ public class StoryManager : MonoBehaviour
 
 	private void CallFadeOutMessge (string num)
 	{
-		Hashtable fadeInMessagehash = new Hashtable ();
-		fadeInMessagehash.Add ("from", 1.0f);
-		fadeInMessagehash.Add ("to", 0.0f);
-		fadeInMessagehash.Add ("time", 2.0f);
-		fadeInMessagehash.Add ("onupdate", "FedeStoryMassage_" + num);
-		fadeInMessagehash.Add ("easetype", iTween.EaseType.linear);
-		iTween.ValueTo (gameObject, fadeInMessagehash);
+		Hashtable fadeOutMessagehash = new Hashtable ();
+		fadeOutMessagehash.Add ("from", 1.0f);
+		fadeOutMessagehash.Add ("to", 0.0f);
+		fadeOutMessagehash.Add ("time", 2.0f);
+		fadeOutMessagehash.Add ("onupdate", "FedeStoryMassage_" + num);
+		fadeOutMessagehash.Add ("easetype", iTween.EaseType.linear);
+		iTween.ValueTo (gameObject, fadeOutMessagehash);
 	}
 }
