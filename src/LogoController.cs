@@ -25,7 +25,6 @@ public class LogoController : MonoBehaviour {
         logo.sprite = logoImg[chooseLogo];
 
         StartCoroutine(ShowLogo());
-        return;
     }
 
 
@@ -50,13 +49,11 @@ public class LogoController : MonoBehaviour {
 
         yield return new WaitForSeconds(2.0f);
         Application.LoadLevel("Game");
-        yield break;
     }
 
     // iTween update hook.
     void SplashLogo(float value) {
-        logo.GetComponent<UnityEngine.UI.Image>().color = new Color(1.0f, 1.0f, 1.0f, value);
-        return;
+        logo.color = new Color(1.0f, 1.0f, 1.0f, value);
     }
 
 }
